@@ -1,0 +1,7 @@
+using SERP.Framework.ServiceClient.Configs;
+
+namespace SERP.OrderService.Client.Configs;
+
+public class OrderServiceSettings : BaseServiceSettings
+{
+}
