@@ -1,6 +1,5 @@
 using SERP.Framework.ApiUtils.Responses;
 using SERP.Framework.Configuration;
-using SERP.Framework.Models;
 using SERP.Framework.ServiceClient;
 using SERP.OrderService.Business;
 using SERP.OrderService.Client.Configs;
