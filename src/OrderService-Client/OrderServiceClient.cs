@@ -44,7 +44,7 @@ public sealed class OrderServiceClient : BaseServiceClient, IOrderServiceClient
     {
         var applicationSetting = GetOrderServiceSettings(applicationId);
         Client.DefaultRequestHeaders.Remove("X-ApplicationId");
-        Client.DefaultRequestHeaders.Add("X-ApplicationId", "YOUR-APPLICATION-ID");
+        Client.DefaultRequestHeaders.Add("X-ApplicationId", applicationId.ToString());
         if (applicationSetting != null && !string.IsNullOrEmpty(applicationSetting.ServiceBaseUrl))
         {
             Client.DefaultRequestHeaders.Remove("Authorization");
