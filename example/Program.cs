@@ -13,10 +13,6 @@ var client = services.RegisterOrderServiceClientComponents(configuration).BuildS
 
 var applicationId = Guid.NewGuid();
 var orderDate = DateTime.Today;
-await client.CreateOrdersAsync(applicationId, new List<OrderGroup>
-{
-    new OrderGroup { Id = Guid.NewGuid(), OrderDate = orderDate },
-    new OrderGroup { Id = Guid.NewGuid(), OrderDate = orderDate },
-});
+await client.CreateOrdersAsync(applicationId, new List<OrderGroup> { new() { Id = Guid.NewGuid(), OrderDate = orderDate }, new() { Id = Guid.NewGuid(), OrderDate = orderDate } });
 Console.WriteLine("Get: " + JsonConvert.SerializeObject(await client.GetOrdersAsync(applicationId, orderDate)));
 Console.WriteLine("Delete: " + JsonConvert.SerializeObject(await client.DeleteOrdersAsync(applicationId, orderDate)));

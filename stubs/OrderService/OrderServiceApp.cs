@@ -15,43 +15,31 @@ public static class OrderServiceApp
     public static WebApplication Build(string[] args)
     {
         var app = WebApplication.CreateBuilder(args).Build();
-        var groups = new Dictionary<string, List<OrderGroup>>();
-        List<OrderGroup> GroupsOf(HttpRequest request)
-        {
-            var applicationId = request.Headers["X-ApplicationId"].ToString();
-            if (!groups.TryGetValue(applicationId, out var list))
-            {
-                groups[applicationId] = list = new List<OrderGroup>();
-            }
-            return list;
-        }
+        var kept = new List<(string ApplicationId, OrderGroup Group)>();
+        List<OrderGroup> Find(HttpRequest request, DateTime orderDate) => kept
+            .Where(k => k.ApplicationId == request.Headers["X-ApplicationId"] && k.Group.OrderDate.Date == orderDate.Date).Select(k => k.Group).ToList();
 
         app.Use(async (context, next) =>
         {
-            if (!context.Request.Headers.ContainsKey("Authorization"))
-            {
-                context.Response.StatusCode = StatusCodes.Status401Unauthorized;
-                return;
-            }
-            await next();
+            if (context.Request.Headers.ContainsKey("Authorization")) await next();
+            else context.Response.StatusCode = StatusCodes.Status401Unauthorized;
         });
         app.MapPost("/v1/orders/billing", (HttpRequest request, List<OrderGroup> model) =>
         {
-            lock (groups) GroupsOf(request).AddRange(model);
+            lock (kept) kept.AddRange(model.Select(g => (request.Headers["X-ApplicationId"].ToString(), g)));
             return new ResponseList<OrderGroup> { Data = model };
         });
         app.MapGet("/v1/orders/billing", (HttpRequest request, DateTime orderDate) =>
         {
-            lock (groups) return new ResponseList<OrderGroup> { Data = GroupsOf(request).Where(g => g.OrderDate.Date == orderDate.Date).ToList() };
+            lock (kept) return new ResponseList<OrderGroup> { Data = Find(request, orderDate) };
         });
         app.MapDelete("/v1/orders/billing", (HttpRequest request, DateTime orderDate) =>
         {
-            lock (groups)
+            lock (kept)
             {
-                var list = GroupsOf(request);
-                var removed = list.Where(g => g.OrderDate.Date == orderDate.Date).ToList();
-                list.RemoveAll(removed.Contains);
-                return new ResponseList<OrderGroup> { Data = removed };
+                var found = Find(request, orderDate);
+                kept.RemoveAll(k => found.Contains(k.Group));
+                return new ResponseList<OrderGroup> { Data = found };
             }
         });
         return app;

@@ -1,4 +1,4 @@
-// Stand-in for the SERP framework's BaseServiceClient: only the members that OrderService-Client uses.
+// Stand-in for the maker's SERP framework: only what OrderService-Client uses.
 using System.Net.Http;
 using SERP.Framework.ServiceClient.Configs;
 

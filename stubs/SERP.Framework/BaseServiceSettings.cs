@@ -1,4 +1,4 @@
-// Stand-in for the SERP framework's BaseServiceSettings: only the members that OrderService-Client uses.
+// Stand-in for the maker's SERP framework: only what OrderService-Client uses.
 namespace SERP.Framework.ServiceClient.Configs;
 
 public class BaseServiceSettings

@@ -1,4 +1,4 @@
-// Stand-in for the SERP framework's ResponseList: only the members that OrderService-Client uses.
+// Stand-in for the maker's SERP framework: only what OrderService-Client uses.
 using System.Collections.Generic;
 
 namespace SERP.Framework.ApiUtils.Responses;
