@@ -21,13 +21,13 @@ public sealed class OrderServiceClientTests : IAsyncLifetime
 
     public async Task DisposeAsync() => await _service.DisposeAsync();
 
-    private IOrderServiceClient Client(string key = "APIKey", string defaultPath = "", Guid application = default)
+    private IOrderServiceClient Client(string credential = "APIKey", string defaultPath = "", Guid application = default)
     {
         var url = _service.Urls.First();
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
         {
             ["OrderServiceSettings:ServiceBaseUrl"] = url + defaultPath,
-            ["OrderServiceSettings:" + key] = "key",
+            ["OrderServiceSettings:" + credential] = "key",
             [application + ":OrderServiceSettings:ServiceBaseUrl"] = url,
             [application + ":OrderServiceSettings:APIKey"] = "key",
         }).Build();
